@@ -55,7 +55,7 @@ namespace Reports.Data
                     }
                 }
 
-                HttpWebResponse httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                using HttpWebResponse httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 
                 if (Exchange == "B")
                 {
@@ -63,7 +63,7 @@ namespace Reports.Data
                 }
                 else
                 {
-                    res = UnZip(new BinaryReader(httpResponse.GetResponseStream()).ReadBytes((int)httpResponse.ContentLength));
+                    res = UnZip(httpResponse.GetResponseStream());
                 }
 
                 dynamic product = JsonConvert.DeserializeObject(res);
@@ -73,7 +73,7 @@ namespace Reports.Data
                 {
                     clMessage("Error No. : " + GetString(product.hdrCode) + " Status : = " + GetString(product.hrdStatus) + " Description : " + GetErrorDiscription(GetString(product.hdrCode)));
                 }
-                else if (clMessage != null && res.Contains("token"))
+                else if (res.Contains("token"))
                 {
                     if (product.token.Value != null && product.token.Value != "" && GetString(product.code) == "601")
                     {

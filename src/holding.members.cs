@@ -31,9 +31,9 @@ namespace Reports.Data
             return output.ToArray();
         }
 
-        private static string UnZip(byte[] data)
+        private static string UnZip(Stream data)
         {
-            return new StreamReader(new GZipStream(new MemoryStream(data), CompressionMode.Decompress)).ReadToEnd();
+            return new StreamReader(new GZipStream(data, CompressionMode.Decompress)).ReadToEnd();
         }
 
         private static string GetString(object value)

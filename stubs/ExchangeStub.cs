@@ -59,7 +59,6 @@ public static class ExchangeStub
             }
             answer = zipped.ToArray();
         }
-        context.Response.ContentLength64 = answer.Length;
         context.Response.OutputStream.Write(answer);
         context.Response.Close();
     }

@@ -31,6 +31,10 @@ namespace Reports.Tests
             Assert.True(login.IsLogin);
             Assert.Equal(32, login.nLogin.token.Length);
             Assert.StartsWith("Login  Sucessfully 601", Assert.Single(messages));
+            login.clMessage = null;
+            login.nLogin = null;
+            login.GetLogin();
+            Assert.NotNull(login.nLogin);
         }
 
         [Fact]
