@@ -33,7 +33,7 @@ namespace Reports.Data
                     httpWebRequest.MediaType = "application/json";
                     using (Stream stream = httpWebRequest.GetRequestStream())
                     {
-                        string data = hold.AesOperation.Zip(JsonConvert.SerializeObject(_rlogin).ToString());
+                        string data = hold.AesOperation.Zip(JsonConvert.SerializeObject(_rlogin));
                         byte[] bytes = Encoding.UTF8.GetBytes(data);
                         stream.Write(bytes, 0, bytes.Length);
                     }
@@ -50,7 +50,7 @@ namespace Reports.Data
 
                     using (BinaryWriter streamWriter = new BinaryWriter(httpWebRequest.GetRequestStream()))
                     {
-                        byte[] data = Zip(JsonConvert.SerializeObject(_rlogin).ToString());
+                        byte[] data = Zip(JsonConvert.SerializeObject(_rlogin));
                         streamWriter.Write(data, 0, data.Length);
                     }
                 }
